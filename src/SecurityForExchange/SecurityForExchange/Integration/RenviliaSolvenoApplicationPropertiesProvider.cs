@@ -11,7 +11,6 @@ using Enterprise.Configuration.Subsets.Updates;
 using Enterprise.Solveno.Integration;
 using Enterprise.Solveno.Integration.SolvenoApplicationProperties;
 using Enterprise.Solveno.Integration.Events;
-using Enterprise.Solveno.Integration.Interfaces.Statistics;
 
 namespace Renvilia.Solveno.Integration
 {

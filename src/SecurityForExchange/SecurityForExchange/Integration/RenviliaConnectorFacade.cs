@@ -1,13 +1,10 @@
 using Common.Containers;
 using Configuration.SecurityForExchange;
-using Enterprise.Common.Configuration;
 using Enterprise.Common.LiteContainer;
 using Enterprise.Common.LiteContainer.EagerInitialization;
 using Enterprise.Common.Threading;
 using Enterprise.Solveno.Integration;
 using Enterprise.Solveno.Integration.Events;
-using Enterprise.Solveno.Integration.Interfaces.Statistics;
-using Enterprise.Notifications.Mail.Resources;
 using Renvilia.Solveno.Integration.Interfaces;
 using Resources.Strings.SolvenoConnector;
 using System;

@@ -1,0 +1,9 @@
+using Configuration.SecurityForExchange.Dashboard;
+
+namespace Common.Dashboard
+{
+    public interface IDashboardDataProvider
+    {
+        DashboardBriefData ProvideBriefData(bool forceRefresh);
+    }
+}

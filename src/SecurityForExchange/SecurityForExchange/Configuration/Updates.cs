@@ -1,0 +1,20 @@
+using Enterprise.Configuration.Subsets.Updates;
+
+namespace Configuration.SecurityForExchange.Updates
+{
+    public interface IAntivirusUpdateStatusSubset : IUpdateStatus
+    {
+    }
+
+    public interface IAntispamUpdateStatusSubset : IUpdateStatus
+    {
+    }
+
+    public class AntivirusUpdateStatusSubset : UpdateStatus, IAntivirusUpdateStatusSubset
+    {
+    }
+
+    public class AntispamUpdateStatusSubset : UpdateStatus, IAntispamUpdateStatusSubset
+    {
+    }
+}
