@@ -7,29 +7,23 @@ namespace Enterprise.Common.LiteContainer
 {
     public sealed class LiteIocContainer : IDisposable
     {
-        private readonly Dictionary<Type, Func<object>> _providers = new Dictionary<Type, Func<object>>();
-        private readonly Dictionary<Type, object> _instances = new Dictionary<Type, object>();
+        private readonly Dictionary<Type, Lazy<object>> _instances = new Dictionary<Type, Lazy<object>>();
 
         public void Register<T>(Func<T> provider)
         {
-            _providers[typeof(T)] = () => provider();
+            _instances[typeof(T)] = new Lazy<object>(() => provider());
         }
 
         public T Resolve<T>()
         {
-            if (!_instances.TryGetValue(typeof(T), out var instance))
-            {
-                instance = _providers[typeof(T)]();
-                _instances[typeof(T)] = instance;
-            }
-            return (T) instance;
+            return (T) _instances[typeof(T)].Value;
         }
 
         public void Dispose()
         {
-            foreach (var disposable in _instances.Values.OfType<IDisposable>())
+            foreach (var instance in _instances.Values.Where(instance => instance.IsValueCreated))
             {
-                disposable.Dispose();
+                (instance.Value as IDisposable)?.Dispose();
             }
         }
     }

@@ -98,15 +98,11 @@ namespace Enterprise.Common.XmlSerialization
 
     public sealed class XmlSerializer<T>
     {
-        private readonly System.Xml.Serialization.XmlSerializer _serializer = new System.Xml.Serialization.XmlSerializer(typeof(T));
-
         public string Serialize(T value)
         {
-            using (var writer = new StringWriter())
-            {
-                _serializer.Serialize(writer, value);
-                return writer.ToString();
-            }
+            using var writer = new StringWriter();
+            new System.Xml.Serialization.XmlSerializer(typeof(T)).Serialize(writer, value);
+            return writer.ToString();
         }
     }
 }

@@ -25,10 +25,8 @@ namespace Enterprise.Configuration
             var type = typeof(T).IsInterface
                 ? typeof(T).Assembly.GetType(typeof(T).Namespace + "." + typeof(T).Name.Substring(1), true)
                 : typeof(T);
-            using (var stream = File.OpenRead(Path.Combine(_folder, type.Name + ".xml")))
-            {
-                return (T) new XmlSerializer(type).Deserialize(stream);
-            }
+            using var stream = File.OpenRead(Path.Combine(_folder, type.Name + ".xml"));
+            return (T) new XmlSerializer(type).Deserialize(stream);
         }
     }
 }
@@ -42,7 +40,7 @@ namespace Enterprise.Configuration.Subsets.DeploymentInformation
 
     public class RenviliaDeploymentInformation : IRenviliaDeploymentInformation
     {
-        public List<string> InstalledComponents { get; set; } = new List<string>();
+        public List<string> InstalledComponents { get; set; }
 
         public bool IsComponentInstalled(string componentName)
         {

@@ -151,14 +151,8 @@ namespace Enterprise.Solveno.Integration.SolvenoApplicationProperties
     {
         public ApplicationProperties(string productId, string productName, DateTime basesDate)
         {
-            ProductId = productId;
-            ProductName = productName;
             BasesDate = basesDate;
         }
-
-        public string ProductId { get; }
-
-        public string ProductName { get; }
 
         public DateTime BasesDate { get; }
     }

@@ -4,9 +4,6 @@ using Enterprise.Eka.Interfaces.Licensing;
 
 namespace Configuration.SecurityForExchange.Dashboard
 {
-    /// <summary>
-    /// Server state as the product's service stores it for the dashboard.
-    /// </summary>
     public class DashboardBriefData
     {
         public LicensingDetails BaseLicensingDetails { get; set; }

@@ -40,20 +40,13 @@ namespace Renvilia.Solveno.Integration
                     new ConnectorStatisticsProvider<RenviliaAntivirusDetailedStatistics>(configurationManager),
                     new ConnectorStatisticsProvider<RenviliaAntispamStatistics>(configurationManager),
                     new ConnectorStatisticsProvider<RenviliaAntispamDetailedStatistics>(configurationManager),
-                    commonContainer.ResourceProvider(),
-                    commonContainer.Logger(),
-                    commonContainer.XmlSerializerProvider()));
+                    commonContainer.ResourceProvider(), commonContainer.Logger(), commonContainer.XmlSerializerProvider()));
             });
 
-            Container.Register(() => new RenviliaInformationRequestDaemon(
-                Container.Resolve<IDelayedJobExecuter>(),
-                Container.Resolve<IInformationRefresher>(),
-                Container.Resolve<ISolvenoEventsNotifier>(),
-                TimeSpan.FromMinutes(1),
-                SolvenoClient(),
-                Container.Resolve<IReactiveEventPublisher<SolvenoEventType>>(),
-                Container.Resolve<IReactiveEventPublisher<SolvenoApplicationInformationRequestEvents>>(),
-                commonContainer.Logger()));
+            Container.Register(() => new RenviliaInformationRequestDaemon(Container.Resolve<IDelayedJobExecuter>(),
+                Container.Resolve<IInformationRefresher>(), Container.Resolve<ISolvenoEventsNotifier>(), TimeSpan.FromMinutes(1),
+                SolvenoClient(), Container.Resolve<IReactiveEventPublisher<SolvenoEventType>>(),
+                Container.Resolve<IReactiveEventPublisher<SolvenoApplicationInformationRequestEvents>>(), commonContainer.Logger()));
         }
 
         public IRenviliaSolvenoClient SolvenoClient() => Container.Resolve<IRenviliaSolvenoClient>();
