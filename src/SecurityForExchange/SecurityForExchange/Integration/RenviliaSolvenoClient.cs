@@ -36,7 +36,7 @@ namespace Renvilia.Solveno.Integration
         public string GetAntispamDetailedStatistics()
         {
             return _parameters.AntispamDetailedStatisticSerializer.Serialize(
-                _parameters.СonnectorAntispamDetailedStatisticsProvider.GetStatistics());
+                _parameters.ConnectorAntispamDetailedStatisticsProvider.GetStatistics());
         }
     }
 }

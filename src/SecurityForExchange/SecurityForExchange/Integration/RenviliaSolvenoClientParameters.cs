@@ -42,7 +42,7 @@ namespace Renvilia.Solveno.Integration
             ConnectorAntivirusStatisticsProvider = antivirusConnectorStatisticsProvider;
             ConnectorAntivirusDetailedStatisticsProvider = antivirusConnectorDetailedStatisticsProvider;
             ConnectorAntispamStatisticsProvider = antispamConnectorStatisticsProvider;
-            СonnectorAntispamDetailedStatisticsProvider = antispamConnectorDetailedStatisticsProvider;
+            ConnectorAntispamDetailedStatisticsProvider = antispamConnectorDetailedStatisticsProvider;
             AntivirusStatisticSerializer = xmlSerializerProvider.GetXmlSerializer<RenviliaAntivirusStatistics>();
             AntispamStatisticSerializer = xmlSerializerProvider.GetXmlSerializer<RenviliaAntispamStatistics>();
             AntivirusDetailedStatisticSerializer = xmlSerializerProvider.GetXmlSerializer<RenviliaAntivirusDetailedStatistics>();
@@ -60,7 +60,7 @@ namespace Renvilia.Solveno.Integration
 
         public ConnectorStatisticsProvider<RenviliaAntispamStatistics> ConnectorAntispamStatisticsProvider { get; }
 
-        public ConnectorStatisticsProvider<RenviliaAntispamDetailedStatistics> СonnectorAntispamDetailedStatisticsProvider { get; }
+        public ConnectorStatisticsProvider<RenviliaAntispamDetailedStatistics> ConnectorAntispamDetailedStatisticsProvider { get; }
 
         public XmlSerializer<RenviliaAntivirusStatistics> AntivirusStatisticSerializer { get; }
 
