@@ -28,12 +28,11 @@ namespace Renvilia.Solveno.Integration
         protected override IEnumerable<ApplicationProblemWithSecurityState> GetProblemsWithSecurityState()
         {
             var serverStatusInfo = _dashboardDataProvider.ProvideBriefData(false);
-            var applicationProblems = GetBaseLicenseProblems(serverStatusInfo.BaseLicensingDetails)
+            return GetBaseLicenseProblems(serverStatusInfo.BaseLicensingDetails)
                 .Concat(GetScanningModulesProblems(serverStatusInfo))
                 .Concat(GetAntivirusBasesProblems(serverStatusInfo))
                 .Concat(GetAntispamBasesProblems(serverStatusInfo))
                 .Concat(GetSqlProblems(serverStatusInfo));
-            return applicationProblems;
         }
 
         private IEnumerable<ApplicationProblemWithSecurityState> GetSqlProblems(DashboardBriefData serverStatusInfo)
