@@ -40,19 +40,19 @@ namespace Renvilia.Solveno.Integration
         /// <returns>Update status</returns>
         protected override IUpdateStatus GetUpdateStatus()
         {
-            IUpdateStatus av = ConfigurationManager.Load<IAntivirusUpdateStatusSubset>();
-            IUpdateStatus ase = ConfigurationManager.Load<IAntispamUpdateStatusSubset>();
+            IUpdateStatus antivirusStatus = ConfigurationManager.Load<IAntivirusUpdateStatusSubset>();
+            IUpdateStatus antispamStatus = ConfigurationManager.Load<IAntispamUpdateStatusSubset>();
             if (!_isAntivirusInstalled)
             {
-                return ase;
+                return antispamStatus;
             }
             if (!_isAntispamInstalled)
             {
-                return av;
+                return antivirusStatus;
             }
-            return av.IssueDate < ase.IssueDate
-                ? av
-                : ase;
+            return antivirusStatus.IssueDate < antispamStatus.IssueDate
+                ? antivirusStatus
+                : antispamStatus;
         }
     }
 }
